@@ -60,8 +60,6 @@ namespace GroupLauncher
             if (Hotkey.Contains("Shift"))
                 mods |= ModifierKey.MOD_SHIFT;
             Register(mods, key);
-            // Raises the event once right after registering, before any key press arrives.
-            KeyPressed(new GLEventArgs(mods, key));
         }
 
         public event GLEventHandler HotKeyPressed
@@ -81,11 +79,6 @@ namespace GroupLauncher
 
         public void Register(ModifierKey modifier, Keys keyCod)
         {
-            Modifier = modifier;
-            Key = keyCod;
-            // A second call while registered only shows a message; Modifier and Key have already
-            // been overwritten, so PreFilterMessage then matches the new pair while the old one
-            // stays registered.
             if (_registered)
             {
                 MessageBox.Show("Hotkey arleady registered in your system",
@@ -94,6 +87,8 @@ namespace GroupLauncher
 
             if (!_registered)
             {
+                Modifier = modifier;
+                Key = keyCod;
                 // A fresh global atom gives an id that is unique for this registration; Unregister
                 // needs the same value.
                 _atom = GlobalAddAtom(Guid.NewGuid().ToString());
