@@ -83,11 +83,13 @@ namespace GroupLauncher
         private void ShowGroup()
         {
             ItemList.Items.Clear();
-            bool selected = GroupList.SelectedIndex >= 0;
-            NameBox.Text = selected ? Groups[GroupList.SelectedIndex].Name : "";
-            HotkeyBox.Text = selected ? Groups[GroupList.SelectedIndex].Hotkey : "";
-            if (selected)
-                ItemList.Items.AddRange(Groups[GroupList.SelectedIndex].Items.ToArray());
+            NameBox.Text = HotkeyBox.Text = "";
+            if (GroupList.SelectedIndex < 0)
+                return;
+            GroupStruct group = Groups[GroupList.SelectedIndex];
+            NameBox.Text = group.Name;
+            HotkeyBox.Text = group.Hotkey;
+            ItemList.Items.AddRange(group.Items.ToArray());
         }
 
         internal void NewGroup()
