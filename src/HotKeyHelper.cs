@@ -47,9 +47,9 @@ namespace GroupLauncher
         {
             System.Windows.Forms.KeysConverter kc = new System.Windows.Forms.KeysConverter();
             // Only the text after the last space is parsed as the key, so the shortcut text must
-            // contain a space and end with the key name.
+            // end with the key name.
             var key = (System.Windows.Forms.Keys)Convert.ToInt32(kc.ConvertFromString(
-                     Hotkey.Substring(Hotkey.LastIndexOf(' '))));
+                     Hotkey.Substring(Hotkey.LastIndexOf(' ') + 1)));
             // Modifiers are found by substring search anywhere in the text, so "Control" and
             // "Shift" may appear in any order before the key.
             ModifierKey mods = ModifierKey.MOD_NONE;
@@ -92,7 +92,11 @@ namespace GroupLauncher
                 // A fresh global atom gives an id that is unique for this registration; Unregister
                 // needs the same value.
                 _atom = GlobalAddAtom(Guid.NewGuid().ToString());
-                RegisterHotKey(IntPtr.Zero, _atom, Modifier, Key);
+                if (!RegisterHotKey(IntPtr.Zero, _atom, Modifier, Key))
+                {
+                    MessageBox.Show("Hotkey already registered in your system", "Error");
+                    return;
+                }
                 Application.AddMessageFilter(this);
                 _registered = true;
             }
