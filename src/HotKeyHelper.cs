@@ -77,7 +77,7 @@ namespace GroupLauncher
                 _hotKeyPressed(this, e);
         }
 
-        public void Register(ModifierKey modifier, Keys keyCod)
+        public void Register(ModifierKey modifier, Keys keyCode)
         {
             if (_registered)
             {
@@ -88,7 +88,7 @@ namespace GroupLauncher
             if (!_registered)
             {
                 Modifier = modifier;
-                Key = keyCod;
+                Key = keyCode;
                 // A fresh global atom gives an id that is unique for this registration; Unregister
                 // needs the same value.
                 _atom = GlobalAddAtom(Guid.NewGuid().ToString());
