@@ -118,10 +118,9 @@ namespace GroupLauncher
             // is caught through a message filter.
             if (m.Msg == _wmHotKey && m.HWnd == IntPtr.Zero)
             {
-                IntPtr keyInfoPtr = (IntPtr)m.LParam;
                 // LParam holds the virtual key in its high 16 bits and the modifier flags in its
                 // low 16 bits.
-                if (keyInfoPtr.ToInt32() >> 16 == (int)Key)
+                if (m.LParam.ToInt32() >> 16 == (int)Key)
                 {
                     if ((m.LParam.ToInt32() & 0xffff) == (uint)Modifier)
                     {
